@@ -141,7 +141,8 @@ public static class Program
     // A space in a name is typed as _.
     public static GameObject Named(string name)
     {
-        var found = GameObject.all.LastOrDefault(g => g.name == name.Replace('_', ' '));
+        string spaced = name.Replace('_', ' ');
+        var found = GameObject.all.LastOrDefault(g => g.name == spaced);
         if (found == null) Console.WriteLine("no object named " + name);
         return found;
     }
@@ -170,7 +171,7 @@ public static class Program
     static void Show(GameObject g)
     {
         if (g == null) return;
-        Console.WriteLine(g.name + (g.activeSelf ? " (active)" : " (hidden)") + " position " + g.transform.position + " forward " + g.transform.forward);
+        Console.WriteLine(Value(g) + " position " + g.transform.position + " forward " + g.transform.forward);
         foreach (var c in g.components.Skip(1))
             Console.WriteLine("  " + c.GetType().Name + ": " + string.Join(", ", c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
                 .Select(f => f.Name + " " + Value(f.GetValue(c)))));

@@ -50,7 +50,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
-            if (!components.ToList().Select(c => c.Send(methodName, value)).ToList().Contains(true))
+            if (components.ToList().Count(c => c.Send(methodName, value)) == 0)
                 Console.WriteLine("SendMessage " + methodName + " has no receiver!");
         }
 
@@ -66,12 +66,13 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set { gameObject.name = value; } }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        internal bool Live => !gameObject.destroyed && gameObject.activeSelf && (!(this is Behaviour b) || b.enabled);
+        internal bool Enabled => !(this is Behaviour b) || b.enabled;
+        internal bool Live => !gameObject.destroyed && gameObject.activeSelf && Enabled;
 
         // Sends a message by name, as the engine does; true when a method took it.
         internal bool Send(string method, object value = null, bool onlyEnabled = false)
         {
-            if (onlyEnabled && this is Behaviour b && !b.enabled) return false;
+            if (onlyEnabled && !Enabled) return false;
             var m = GetType().GetMember(method, MemberTypes.Method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .Cast<MethodInfo>().FirstOrDefault(x => x.GetParameters().Length == (value == null ? 0 : 1)
                     && (value == null || x.GetParameters()[0].ParameterType.IsInstanceOfType(value)));
