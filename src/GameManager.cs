@@ -219,6 +219,9 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public void ActivateShiled()
     {
+        // A second shield starts its 3 s afresh, so the first one's timers are dropped.
+        CancelInvoke("DeActivateShieldEfect");
+        CancelInvoke("DeActivateShield");
         Shield = true;
         Score = Score - 400;
         Invoke("DeActivateShieldEfect", 2.5f);

@@ -49,7 +49,7 @@ public class MenuCamera : MonoBehaviour {
             // The facing rule switches at 3 units from DefaultPosition.
             if (((gameObject.transform.position) - DefaultPosition.transform.position).magnitude >= 3f)
             {
-                lookRot = Quaternion.LookRotation(gameObject.transform.position - DefaultPosition.transform.position, DefaultPosition.transform.position - gameObject.transform.position);
+                lookRot = Quaternion.LookRotation(DefaultPosition.transform.position - gameObject.transform.position);
             }
             else
             {

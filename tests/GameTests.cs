@@ -154,12 +154,15 @@ public class GameTests
     public void ShieldStopsEngel1And2ButNot3()
     {
         Load(1);
-        GM.Score = 400;
+        GM.Score = 800;
         O("GameManager").SendMessage("ActivateShiled");
+        Program.Wait(2);
+        O("GameManager").SendMessage("ActivateShiled");
+        Program.Wait(2);
         Assert.True(O("ShieldEfect").activeSelf);
         Trigger("Enter", "Engel1");
         Trigger("Enter", "Engel2");
-        Program.Wait(2.6f);
+        Program.Wait(0.6f);
         Assert.False(O("ShieldEfect").activeSelf || Player.death);
         Program.Wait(0.5f);
         Trigger("Enter", "Engel2");
@@ -255,7 +258,9 @@ public class GameTests
             ("OptionsButtonClicked", new Vector3(20, 2, -5), "BackButton2", true), ("DefaultPositionButtonClicked", new Vector3(0, 5, -10), "BackButton1", false) })
         {
             camera.SendMessage(button);
-            Program.Wait(3);
+            Program.Wait(0.5f);
+            Assert.True(System.Numerics.Vector3.Dot(camera.transform.forward, target - camera.transform.position) > 0);
+            Program.Wait(2.5f);
             Assert.InRange((camera.transform.position - target).magnitude, 0f, 0.1f);
             Assert.True(camera.transform.forward.z > 0.99f);
             Assert.Equal(shown, O(back).activeSelf);

@@ -89,6 +89,7 @@ namespace UnityEngine
     {
         internal static readonly List<(float due, MonoBehaviour target, string method)> invokes = new();
         public void Invoke(string methodName, float time) { invokes.Add((Time.time + time, this, methodName)); }
+        public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.target == this && i.method == methodName); }
     }
 
     // The host's part: one frame of the engine's loop.
@@ -167,13 +168,12 @@ namespace UnityEngine
         public static Quaternion identity => new Quaternion(N.Quaternion.Identity);
         public static Quaternion Euler(float x, float y, float z) => new Quaternion(N.Quaternion.CreateFromYawPitchRoll(y * MathF.PI / 180, x * MathF.PI / 180, z * MathF.PI / 180));
 
-        public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
-        public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+        public static Quaternion LookRotation(Vector3 forward)
         {
             if (forward.magnitude == 0) return identity;
-            N.Vector3 f = N.Vector3.Normalize(forward), up = upwards;
-            // An up along the forward is no help; any other up is taken, as the engine does.
-            if (N.Vector3.Cross(up, f).Length() < 1e-5f) up = MathF.Abs(f.Y) < 0.99f ? N.Vector3.UnitY : N.Vector3.UnitX;
+            N.Vector3 f = N.Vector3.Normalize(forward), up = N.Vector3.UnitY;
+            // Looking straight up or down, another up is taken, as the engine does.
+            if (N.Vector3.Cross(up, f).Length() < 1e-5f) up = N.Vector3.UnitX;
             return new Quaternion(N.Quaternion.CreateFromRotationMatrix(N.Matrix4x4.CreateWorld(N.Vector3.Zero, -f, up)));
         }
 
