@@ -45,11 +45,10 @@ public class LanguageManager : MonoBehaviour
             return;
         }
 
-        // The button's GameObject name picks the language, so it must be exactly "TR" or "EN".
-        string name = languageButton.name;
         string[] selectedLanguage = new string[0];
 
-        switch (name)
+        // The button's GameObject name picks the language, so it must be exactly "TR" or "EN".
+        switch (languageButton.name)
         {
             case "TR":
                 selectedLanguage = TR;
@@ -84,10 +83,9 @@ public class LanguageManager : MonoBehaviour
             return;
         }
 
-        string name = language;
         string[] selectedLanguage = new string[0];
 
-        switch (name)
+        switch (language)
         {
             case "TR":
                 selectedLanguage = TR;
