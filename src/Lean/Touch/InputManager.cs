@@ -63,14 +63,12 @@ namespace Lean.Touch
                         
                         // A touch sends at most one direction, because the finger is cleared right
                         // after. Another swipe needs a new touch.
-                        var vector = swipeDelta;
-
                         // The strict comparisons let only the dominant axis win. An exact
                         // diagonal, where |x| equals |y|, sends nothing.
-                        if (vector.x < -Mathf.Abs(vector.y)) player.GetComponent<CharControl>().GetInputFromManager("Left");
-                        if (vector.x > Mathf.Abs(vector.y)) player.GetComponent<CharControl>().GetInputFromManager("Right");
-                        if (vector.y < -Mathf.Abs(vector.x)) player.GetComponent<CharControl>().GetInputFromManager("Down");
-                        if (vector.y > Mathf.Abs(vector.x)) player.GetComponent<CharControl>().GetInputFromManager("Up");
+                        if (swipeDelta.x < -Mathf.Abs(swipeDelta.y)) player.GetComponent<CharControl>().GetInputFromManager("Left");
+                        if (swipeDelta.x > Mathf.Abs(swipeDelta.y)) player.GetComponent<CharControl>().GetInputFromManager("Right");
+                        if (swipeDelta.y < -Mathf.Abs(swipeDelta.x)) player.GetComponent<CharControl>().GetInputFromManager("Down");
+                        if (swipeDelta.y > Mathf.Abs(swipeDelta.x)) player.GetComponent<CharControl>().GetInputFromManager("Up");
                     
                     // Ignore this finger 
                     swipingFinger = null;
