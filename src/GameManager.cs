@@ -74,7 +74,7 @@ public class GameManager : MonoBehaviour {
             ShieldButton.SetActive(false);
         }
         
-        clock += 1 * Time.deltaTime;
+        clock += Time.deltaTime;
         // SimpleClock is whole seconds since this object started.
         SimpleClock = (int)Mathf.Floor(clock);
         ClockLabel.text = SimpleClock.ToString();

@@ -21,7 +21,7 @@ public class downStairsTrigger : MonoBehaviour
         {
             // Runs every physics step while inside, so the downward push adds up the longer the
             // player stays.
-            other.gameObject.GetComponent<CharControl>().moveDirection += Vector3.down*1;
+            other.gameObject.GetComponent<CharControl>().moveDirection += Vector3.down;
 
             other.gameObject.GetComponent<CharControl>().runVelocity = 20f;
 
