@@ -47,7 +47,7 @@ public class MenuCamera : MonoBehaviour {
         {
             gameObject.transform.position = Vector3.Slerp(gameObject.transform.position, DefaultPosition.position, .05f);
             // The facing rule switches at 3 units from DefaultPosition.
-            if (((gameObject.transform.position) - DefaultPosition.transform.position).magnitude >= 3f)
+            if ((gameObject.transform.position - DefaultPosition.transform.position).magnitude >= 3f)
             {
                 lookRot = Quaternion.LookRotation(DefaultPosition.transform.position - gameObject.transform.position);
             }
